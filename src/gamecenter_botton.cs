@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class gamecenter_botton : MonoBehaviour {
+	
+	public GameObject d;
+	
+	public Camera camera_use;
+	
+
+	void Start () {
+	// The leaderboard button stays hidden until Game Center is available.
+	d.active = false;
+	}
+	
+	
+	void Update () {
+	
+		if(gamecenter_con.gamecenter_ok)
+		{
+			if (!d.active) d.active = true;
+		}
+		else
+		{
+			if (d.active) d.active = false;
+		}
+
+		
+		//////////////////////比foreach好用的for迴圈//////////////////////
+		for (int i = 0; i < Input.touchCount; i++) 
+		{
+			
+			Ray ray = camera_use.ScreenPointToRay(new Vector3(Input.touches[i].position.x,Input.touches[i].position.y,0));
+			RaycastHit hit = new RaycastHit();
+			Physics.Raycast(ray, out hit, 20);
+			
+			
+			//////////////////////TouchPhase.Ended//////////////////////
+			if(Input.touches[i].phase == TouchPhase.Ended)
+			{
+				if (hit.collider == d.collider)
+				{
+					// Once login has been attempted, a tap opens the board; otherwise it asks to
+					// authenticate.
+					if (gamecenter_con.login)
+					{
+					gamecenter_con.show_board = true;	
+					}
+					else
+					{
+					GameCenterBinding.authenticateLocalPlayer ();
+					}
+				}
+			}
+		  
+		}
+		
+		
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class music_con : MonoBehaviour {
+	
+		
+	public void music () {
+		
+		// Volume follows the music pref: 1 plays, any other value mutes.
+		if (PlayerPrefs.GetInt ("music") == 1) audio.volume = 1f;
+		else audio.volume = 0f;
+	}
+	
+	void Main(){
+		
+		InvokeRepeating ("music", 0, 1);	
+	}
+	
+}
