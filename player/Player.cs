@@ -149,25 +149,28 @@ public static class Player {
 		for (int i = 0; i < count; i++) frame();
 	}
 
-	static void touch(Vector2 point, TouchPhase phase) {
+	public static void touch(Vector2 point, TouchPhase phase) {
 		Input.touches = new Touch[] { new Touch { position = point, phase = phase } };
 		frame();
 	}
 
-	// a finger where the thing is seen through the camera that casts the rays for it
-	static void tap(string name) {
-		GameObject thing = find(name);
+	// where the thing is seen through the camera that casts the rays for it
+	public static Vector2 spot(GameObject thing) {
 		GameObject ui = find("camera_ui");
 		Camera eye = ui != null ? ui.camera : Camera.main;
-		if (thing == null || eye == null) {
+		float unit = 2 * eye.orthographicSize / Screen.height;
+		Vector3 shift = thing.transform.position - eye.transform.position;
+		return new Vector2(Screen.width / 2 + shift.x / unit, Screen.height / 2 + shift.y / unit);
+	}
+
+	static void tap(string name) {
+		GameObject thing = find(name);
+		if (thing == null || (find("camera_ui") == null && Camera.main == null)) {
 			Debug.Log("nothing to tap named " + name);
 			return;
 		}
-		float unit = 2 * eye.orthographicSize / Screen.height;
-		Vector3 shift = thing.transform.position - eye.transform.position;
-		Vector2 point = new Vector2(Screen.width / 2 + shift.x / unit, Screen.height / 2 + shift.y / unit);
-		touch(point, TouchPhase.Began);
-		touch(point, TouchPhase.Ended);
+		touch(spot(thing), TouchPhase.Began);
+		touch(spot(thing), TouchPhase.Ended);
 		Input.touches = new Touch[0];
 		frame();
 	}
@@ -232,7 +235,7 @@ public static class Player {
 			car.transform.position = down;
 			contact = 1;
 		}
-		else if (word[0] == "hit" && word.Length == 2 && find(name) != null) send_all(find("car_fanche"), "OnTriggerEnter", find(name).collider);
+		else if (word[0] == "hit" && word.Length == 2 && find(name) != null && find(name).active) send_all(find("car_fanche"), "OnTriggerEnter", find(name).collider);
 		else if (word[0] == "crash") {
 			foreach (GameObject thing in GameObject.all)
 				if (thing.active && thing.tag == "ground") {

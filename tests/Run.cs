@@ -12,16 +12,37 @@ public static class Run {
 		printed = new StringWriter();
 		System.Console.SetOut(printed);
 		Player.boot(scene);
+		Debug.flush();
 	}
 
-	// what the run has printed so far
+	// what the commands printed
 	public static string says(params string[] commands) {
+		int start = printed.GetStringBuilder().Length;
 		foreach (string line in commands) Player.command(line);
 		Debug.flush();
-		return printed.ToString();
+		return printed.ToString().Substring(start);
 	}
 
 	public static GameObject find(string name) {
 		return Player.find(name);
+	}
+
+	public static bool shown(string name) {
+		return find(name).active && find(name).renderer.enabled;
+	}
+
+	public static int times(string said, string line) {
+		return said.Split(line).Length - 1;
+	}
+
+	// the car in the air, turned to the angle and no longer spinning
+	public static void tilt(float angle) {
+		Player.car.rigidbody.angularVelocity = new Vector3(0, 0, 0);
+		Player.car.transform.eulerAngles = new Vector3(0, 0, angle);
+	}
+
+	public static void own_all() {
+		foreach (string upgrade in new string[] { "red_fuel", "green_fuel", "blue_fuel", "red_acc", "green_acc", "blue_acc", "max_speed" })
+			PlayerPrefs.SetInt(upgrade, 1);
 	}
 }
