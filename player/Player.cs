@@ -49,8 +49,10 @@ public static class Player {
 	// drops the last scene's objects but those given to DontDestroyOnLoad, and builds the new one's
 	public static void load(string scene) {
 		Debug.Log("scene " + scene);
-		GameObject.all.RemoveAll(thing => !thing.kept);
-		MonoBehaviour.calls.RemoveAll(call => !GameObject.all.Contains(call.owner.gameObject));
+		for (int i = GameObject.all.Count - 1; i >= 0; i--)
+			if (!GameObject.all[i].kept) GameObject.all.RemoveAt(i);
+		for (int i = MonoBehaviour.calls.Count - 1; i >= 0; i--)
+			if (!GameObject.all.Contains(MonoBehaviour.calls[i].owner.gameObject)) MonoBehaviour.calls.RemoveAt(i);
 		if (!Scenes.build(scene)) Debug.Log("no scene named " + scene);
 		car = find("car");
 		if (car != null) {
