@@ -156,18 +156,21 @@ public static class Player {
 		frame();
 	}
 
-	// where the thing is seen through the camera that casts the rays for it
-	public static Vector2 spot(GameObject thing) {
+	// the camera that casts the rays for a tap: camera_ui in the game, Camera.main in the menus
+	static Camera eye() {
 		GameObject ui = find("camera_ui");
-		Camera eye = ui != null ? ui.camera : Camera.main;
-		float unit = 2 * eye.orthographicSize / Screen.height;
-		Vector3 shift = thing.transform.position - eye.transform.position;
+		return ui != null ? ui.camera : Camera.main;
+	}
+
+	public static Vector2 spot(GameObject thing) {
+		float unit = 2 * eye().orthographicSize / Screen.height;
+		Vector3 shift = thing.transform.position - eye().transform.position;
 		return new Vector2(Screen.width / 2 + shift.x / unit, Screen.height / 2 + shift.y / unit);
 	}
 
 	static void tap(string name) {
 		GameObject thing = find(name);
-		if (thing == null || (find("camera_ui") == null && Camera.main == null)) {
+		if (thing == null || eye() == null) {
 			Debug.Log("nothing to tap named " + name);
 			return;
 		}

@@ -129,18 +129,14 @@ public static class Scenes {
 
 		// the two triggers: the car's front and its roof
 		GameObject front = add("car_fanche", car, 0.6f, 0);
-		Collider nose = front.AddComponent<Collider>();
-		nose.size = new Vector3(0.3f, 0.3f, 1);
-		nose.isTrigger = true;
+		front.AddComponent<Collider>().size = new Vector3(0.3f, 0.3f, 1);
 		car_fanche hits = front.AddComponent<car_fanche>();
 		hits.huohua = emitter("huohua", front, 0, 0);
 		hits.blood = emitter("blood", front, 0, 0);
 		hits.zombie_die = new AudioClip[6];
 		for (int i = 0; i < 6; i++) hits.zombie_die[i] = clip("zombie_die" + i);
 		GameObject top = emitter("fanche_con", car, 0, 0.35f);
-		Collider roof = top.AddComponent<Collider>();
-		roof.size = new Vector3(0.6f, 0.2f, 1);
-		roof.isTrigger = true;
+		top.AddComponent<Collider>().size = new Vector3(0.6f, 0.2f, 1);
 		fanche_con crash = top.AddComponent<fanche_con>();
 		crash.car = car;
 		crash.ex_sound = clip("ex_sound");
@@ -169,7 +165,6 @@ public static class Scenes {
 			for (int j = 0; j < 2; j++) {
 				GameObject zombie = button("zombie" + (i * 2 + j), ground, 10 + j * 10, 0.3f);
 				zombie.tag = "zombie";
-				zombie.collider.isTrigger = true;
 				zombie.AddComponent<zombie_mat>().e = looks;
 			}
 			if (i > 0) ground.SetActiveRecursively(false);

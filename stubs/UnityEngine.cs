@@ -185,7 +185,6 @@ public class Rigidbody : Component {
 public class Collider : Component {
 	public Vector3 center;
 	public Vector3 size = new Vector3(1, 1, 1);
-	public bool isTrigger;
 }
 
 public class Collision {

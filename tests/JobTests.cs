@@ -289,7 +289,7 @@ public class JobTests {
 		Assert.Equal(0, PlayerPrefs.GetInt("max_speed"));
 		Run.own_all();
 		Run.says("key escape 0.1");
-		foreach (string upgrade in new string[] { "red_fuel", "green_fuel", "blue_fuel", "red_acc", "green_acc", "blue_acc", "max_speed" })
+		foreach (string upgrade in Run.upgrades)
 			Assert.Equal(0, PlayerPrefs.GetInt(upgrade));
 	}
 }

@@ -3,8 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class RuleTests {
-	static readonly string[] upgrades = { "red_fuel", "green_fuel", "blue_fuel", "red_acc", "green_acc", "blue_acc", "max_speed" };
-
 	static float[] tanks() {
 		return new float[] { fuel_con.boost_fuel_zhi, fuel_con.additional_fuel_zhi, fuel_con.basic_fuel_zhi };
 	}
@@ -141,7 +139,7 @@ public class RuleTests {
 	public void the_shop_wraps_right_and_hides_buy_for_each_owned_item_and_for_the_set_only_when_all_are_owned() {
 		for (int owned = 0; owned < 7; owned++) {
 			Run.from("buy");
-			PlayerPrefs.SetInt(upgrades[owned], 1);
+			PlayerPrefs.SetInt(Run.upgrades[owned], 1);
 			for (int item = 0; item < 8; item++) {
 				Run.says(item == 0 ? "wait 0.04" : "tap botton_right");
 				Assert.True(Run.find("buy_item" + item).active);
@@ -160,13 +158,13 @@ public class RuleTests {
 	public void each_item_asks_for_its_own_product_and_a_paid_one_saves_its_upgrades() {
 		for (int item = 0; item < 8; item++) {
 			Run.from("buy");
-			string product = item < 7 ? "cz_" + upgrades[item] : "cz_all";
+			string product = item < 7 ? "cz_" + Run.upgrades[item] : "cz_all";
 			for (int i = 0; i < item; i++) Run.says("tap botton_right");
 			Assert.Contains("store: product " + product + "\n", Run.says("tap botton_buy"));
 			StoreKitEventListener.paid = true;
 			StoreKitEventListener.product_id = product;
 			Run.says("wait 0.04");
-			for (int k = 0; k < 7; k++) Assert.Equal(item == k || item == 7 ? 1 : 0, PlayerPrefs.GetInt(upgrades[k]));
+			for (int k = 0; k < 7; k++) Assert.Equal(item == k || item == 7 ? 1 : 0, PlayerPrefs.GetInt(Run.upgrades[k]));
 		}
 	}
 
@@ -176,7 +174,7 @@ public class RuleTests {
 		for (int owned = -1; owned < 7; owned++)
 			for (int route = 0; route < 6; route += 2) {
 				Run.from(routes[route]);
-				if (owned >= 0) PlayerPrefs.SetInt(upgrades[owned], 1);
+				if (owned >= 0) PlayerPrefs.SetInt(Run.upgrades[owned], 1);
 				Assert.EndsWith(owned < 0 ? "scene test01_ad\n" : "scene test01\n", Run.says(routes[route + 1].Split(',')));
 			}
 	}

@@ -41,8 +41,10 @@ public static class Run {
 		Player.car.transform.eulerAngles = new Vector3(0, 0, angle);
 	}
 
+	public static readonly string[] upgrades = { "red_fuel", "green_fuel", "blue_fuel", "red_acc", "green_acc", "blue_acc", "max_speed" };
+
 	public static void own_all() {
-		foreach (string upgrade in new string[] { "red_fuel", "green_fuel", "blue_fuel", "red_acc", "green_acc", "blue_acc", "max_speed" })
+		foreach (string upgrade in upgrades)
 			PlayerPrefs.SetInt(upgrade, 1);
 	}
 }
