@@ -95,12 +95,11 @@ public static class Player {
 	}
 
 	public static void frame() {
-		// Awake, then Main, when an object is first active; Start before the first Update
+		// Awake when an object is first active; Start before the first Update
 		foreach (MonoBehaviour script in scripts()) {
 			if (script.awake) continue;
 			script.awake = true;
 			send(script, "Awake");
-			send(script, "Main");
 		}
 		foreach (MonoBehaviour script in scripts()) {
 			if (script.started) continue;

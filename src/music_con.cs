@@ -10,7 +10,7 @@ public class music_con : MonoBehaviour {
 		else audio.volume = 0f;
 	}
 	
-	void Main(){
+	void Start(){
 		
 		InvokeRepeating ("music", 0, 1);	
 	}

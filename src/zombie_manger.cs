@@ -27,7 +27,7 @@ public class zombie_manger : MonoBehaviour {
 		
 	}
 	
-	public void Main (){
+	public void Awake (){
 	
 	  // The random start delay of 0 to 1 second keeps managers from stepping on the same frame;
 	  // frames then change every 0.2 seconds.

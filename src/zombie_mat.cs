@@ -38,7 +38,7 @@ public class zombie_mat : MonoBehaviour {
 		}
 		
 	}
-	public void Main (){
+	public void Start (){
 	
 	 // A random delay of up to 1 second spreads the set-up across zombies.
 	 Invoke("random_mat",Random.value);
