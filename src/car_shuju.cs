@@ -35,7 +35,7 @@ public class car_shuju : MonoBehaviour {
 			}
 		}
 		
-		if(transform.eulerAngles.z > 270 && transform.eulerAngles.z < 0){
+		if(transform.eulerAngles.z > 270 && transform.eulerAngles.z < 360){
 		
 			if(!ready_shun_ni && !shun_ni_rot && !start_count_rot){
 			final_shun_ni = false;
