@@ -121,6 +121,7 @@ public class final_score : MonoBehaviour {
 				// Counts up at 700 per second; a score of 1400 takes about 2 seconds. The tick
 				// sound plays every frame until then.
 				dis_float += Time.deltaTime*700;
+				if (dis_float > c) dis_float = c;
 				AudioSource.PlayClipAtPoint(count_sound,transform.position,PlayerPrefs.GetInt ("sound"));
 			}
 			else dis_float = c;
