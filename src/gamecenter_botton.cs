@@ -39,9 +39,9 @@ public class gamecenter_botton : MonoBehaviour {
 			{
 				if (hit.collider == d.collider)
 				{
-					// Once login has been attempted, a tap opens the board; otherwise it asks to
+					// Once the player is signed in, a tap opens the board; otherwise it asks to
 					// authenticate.
-					if (gamecenter_con.login)
+					if (gamecenter_con.log_up)
 					{
 					gamecenter_con.show_board = true;	
 					}
