@@ -165,7 +165,7 @@ public static class Scenes {
 			for (int j = 0; j < 2; j++) {
 				GameObject zombie = button("zombie" + (i * 2 + j), ground, 10 + j * 10, 0.3f);
 				zombie.tag = "zombie";
-				zombie.AddComponent<zombie_mat>().e = looks;
+				zombie.AddComponent<zombie_mat>().mat = looks;
 			}
 			if (i > 0) ground.SetActiveRecursively(false);
 		}
@@ -249,7 +249,7 @@ public static class Scenes {
 		score.text_new.AddComponent<ParticleEmitter>();
 		score.gamecenter_all = add("gamecenter_all", board, 0, 0);
 		gamecenter_botton leaderboard = score.gamecenter_all.AddComponent<gamecenter_botton>();
-		leaderboard.d = button("d", score.gamecenter_all, 6, -3);
+		leaderboard.botton_gamecenter = button("botton_gamecenter", score.gamecenter_all, 6, -3);
 		leaderboard.camera_use = eye;
 		score.camera_ui = eye;
 		score.car = car;

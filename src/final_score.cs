@@ -22,7 +22,7 @@ public class final_score : MonoBehaviour {
 	
 	public int dis_int;
 	public float dis_float;
-	public int c;
+	public int final_dis_zhi;
 
 	
 	public int old_best;
@@ -97,16 +97,16 @@ public class final_score : MonoBehaviour {
 			dis_float = 0f;
 			 // Distance shown is world x times 9, the same scale gui_text_con uses; x = 100 gives
 			 // 900.
-			 c = (int)(car.transform.position.x*9);	
+			 final_dis_zhi = (int)(car.transform.position.x*9);	
 			
-			// The car is disabled after its position is read, so c holds the final distance.
+			// The car is disabled after its position is read, so final_dis_zhi holds the final distance.
 			car.SetActiveRecursively(false);
 			
 			
 			// The best is saved before the report flag is set, so gamecenter_con reports the new
 			// value.
-			if (c > PlayerPrefs.GetInt ("best_dis"))
-			PlayerPrefs.SetInt ("best_dis",c);	
+			if (final_dis_zhi > PlayerPrefs.GetInt ("best_dis"))
+			PlayerPrefs.SetInt ("best_dis",final_dis_zhi);	
 			
 			
 			//////////////////////送分數到gamecenter//////////////////////
@@ -116,15 +116,15 @@ public class final_score : MonoBehaviour {
 		if (show_final_score && time_left <= 0)
 		{
 			//////////////////////跑分數//////////////////////
-			if (dis_int < c) 
+			if (dis_int < final_dis_zhi) 
 			{
 				// Counts up at 700 per second; a score of 1400 takes about 2 seconds. The tick
 				// sound plays every frame until then.
 				dis_float += Time.deltaTime*700;
-				if (dis_float > c) dis_float = c;
+				if (dis_float > final_dis_zhi) dis_float = final_dis_zhi;
 				AudioSource.PlayClipAtPoint(count_sound,transform.position,PlayerPrefs.GetInt ("sound"));
 			}
-			else dis_float = c;
+			else dis_float = final_dis_zhi;
 			dis_int = (int)dis_float;
 			
 			
@@ -162,7 +162,7 @@ public class final_score : MonoBehaviour {
 
 					
 					// Any touch skips the count-up straight to the final score.
-					dis_float = c;
+					dis_float = final_dis_zhi;
 				}
 				
 					

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class gamecenter_botton : MonoBehaviour {
 	
-	public GameObject d;
+	public GameObject botton_gamecenter;
 	
 	public Camera camera_use;
 	
 
 	void Start () {
 	// The leaderboard button stays hidden until Game Center is available.
-	d.active = false;
+	botton_gamecenter.active = false;
 	}
 	
 	
@@ -17,11 +17,11 @@ public class gamecenter_botton : MonoBehaviour {
 	
 		if(gamecenter_con.gamecenter_ok)
 		{
-			if (!d.active) d.active = true;
+			if (!botton_gamecenter.active) botton_gamecenter.active = true;
 		}
 		else
 		{
-			if (d.active) d.active = false;
+			if (botton_gamecenter.active) botton_gamecenter.active = false;
 		}
 
 		
@@ -37,7 +37,7 @@ public class gamecenter_botton : MonoBehaviour {
 			//////////////////////TouchPhase.Ended//////////////////////
 			if(Input.touches[i].phase == TouchPhase.Ended)
 			{
-				if (hit.collider == d.collider)
+				if (hit.collider == botton_gamecenter.collider)
 				{
 					// Once the player is signed in, a tap opens the board; otherwise it asks to
 					// authenticate.

@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class zombie_mat : MonoBehaviour {
-	public Material[] e;
+	public Material[] mat;
 	
 	public float random_zhi;
 	
@@ -10,16 +10,16 @@ public class zombie_mat : MonoBehaviour {
 		random_zhi=Random.value;
 		//根据随机值取白衣服 绿色的 血色的
 		if(random_zhi>0.75f)
-			gameObject.renderer.material=e[0];
+			gameObject.renderer.material=mat[0];
 		
 		else if(random_zhi>0.5f)
-			gameObject.renderer.material=e[1];
+			gameObject.renderer.material=mat[1];
 		
 		else if(random_zhi>0.25f)
-			gameObject.renderer.material=e[2];
+			gameObject.renderer.material=mat[2];
 			
 		else if(random_zhi>=0)
-			gameObject.renderer.material=e[3];
+			gameObject.renderer.material=mat[3];
 			
 		//根据随机值取往左转 或者往右转
 		random_zhi=Random.value;

@@ -279,7 +279,7 @@ public class JobTests {
 		Player.load("test01");
 		string said = Run.says("wait 1", "crash", "wait 2");
 		Assert.Contains("game center: score " + PlayerPrefs.GetInt("best_dis") + " to cz_distance", said);
-		Assert.EndsWith("game center: leaderboard AllTime\n", Run.says("tap d"));
+		Assert.EndsWith("game center: leaderboard AllTime\n", Run.says("tap botton_gamecenter"));
 	}
 
 	[Fact]

@@ -226,7 +226,7 @@ public class RuleTests {
 		gamecenter_con.show_board = true;
 		said += Run.says("wait 0.04");
 		Assert.DoesNotContain("game center", said);
-		Assert.False(Run.find("d").active);
+		Assert.False(Run.find("botton_gamecenter").active);
 		Assert.False(gamecenter_con.do_report || gamecenter_con.show_board);
 	}
 
@@ -234,7 +234,7 @@ public class RuleTests {
 	public void the_leaderboard_button_asks_to_sign_in_before_the_player_is_signed_in() {
 		Run.from("test01");
 		gamecenter_con.gamecenter_ok = true;
-		Assert.EndsWith("game center: sign in\n", Run.says("wait 1", "crash", "wait 2", "tap d"));
+		Assert.EndsWith("game center: sign in\n", Run.says("wait 1", "crash", "wait 2", "tap botton_gamecenter"));
 	}
 
 	[Fact]
