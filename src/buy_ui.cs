@@ -42,21 +42,21 @@ public class buy_ui : MonoBehaviour {
 	
 	public virtual void Update () {
 		for(int i=0; i<Input.touchCount; i++){
-        	Ray ray2 = Camera.main.ScreenPointToRay(new Vector3(Input.touches[i].position.x,Input.touches[i].position.y,0));
-        	RaycastHit hit2 = new RaycastHit();
-        	Physics.Raycast (ray2,out hit2,20);
+        	Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input.touches[i].position.x,Input.touches[i].position.y,0));
+        	RaycastHit hit = new RaycastHit();
+        	Physics.Raycast (ray,out hit,20);
 			if(Input.touches[i].phase == TouchPhase.Began){
-            	if(hit2.collider == botton_buy.collider){
+            	if(hit.collider == botton_buy.collider){
 					botton_buy.transform.localScale = new Vector3(1.1f,1.1f,1.1f);
 					
 					AudioSource.PlayClipAtPoint(botton_sound, transform.position,PlayerPrefs.GetInt("sound"));
-            	}else if(hit2.collider == botton_back.collider){
+            	}else if(hit.collider == botton_back.collider){
 					botton_back.transform.localScale = new Vector3(1.1f,1.1f,1.1f);
 					AudioSource.PlayClipAtPoint(botton_sound, transform.position,PlayerPrefs.GetInt("sound"));
-				}else if(hit2.collider == botton_left.collider){
+				}else if(hit.collider == botton_left.collider){
 					botton_left.transform.localScale = new Vector3(1.1f,1.1f,1.1f);
 					AudioSource.PlayClipAtPoint(botton_sound, transform.position,PlayerPrefs.GetInt("sound"));
-				}else if(hit2.collider == botton_right.collider){
+				}else if(hit.collider == botton_right.collider){
 					botton_right.transform.localScale = new Vector3(1.1f,1.1f,1.1f);
 					AudioSource.PlayClipAtPoint(botton_sound, transform.position,PlayerPrefs.GetInt("sound"));
 				}
@@ -67,7 +67,7 @@ public class buy_ui : MonoBehaviour {
 			
 			
 			if(Input.touches[i].phase == TouchPhase.Ended){
-				if(hit2.collider == botton_buy.collider){
+				if(hit.collider == botton_buy.collider){
 					
 					if(StoreKitBinding.canMakePayments()){
 					
@@ -95,7 +95,7 @@ public class buy_ui : MonoBehaviour {
 						AudioSource.PlayClipAtPoint(no_sound, transform.position,PlayerPrefs.GetInt("sound"));
 					}
 					
-				}else if(hit2.collider == botton_back.collider){
+				}else if(hit.collider == botton_back.collider){
 					if(PlayerPrefs.GetInt("red_acc") == 1 || PlayerPrefs.GetInt("green_acc") == 1 || PlayerPrefs.GetInt("blue_acc") == 1 ||PlayerPrefs.GetInt("max_speed") == 1 || PlayerPrefs.GetInt("red_fuel") == 1 || PlayerPrefs.GetInt("green_fuel") == 1 || PlayerPrefs.GetInt("blue_fuel") == 1){
 						loadlevel_new.level_name = "test01";
 						Application.LoadLevel("loading");
@@ -104,7 +104,7 @@ public class buy_ui : MonoBehaviour {
 						Application.LoadLevel("loading");
 					}
 					
-				}else if(hit2.collider == botton_left.collider){
+				}else if(hit.collider == botton_left.collider){
 					
 					if(item_id > 0){
 					item_id --;
@@ -114,7 +114,7 @@ public class buy_ui : MonoBehaviour {
 					
 					clear();
 					
-				}else if(hit2.collider == botton_right.collider){
+				}else if(hit.collider == botton_right.collider){
 					if(item_id < 7){
 					item_id ++;
 					}else{

@@ -142,15 +142,13 @@ public class car_con : MonoBehaviour {
 		else
 			rigidbody.AddTorque( transform.forward * rot_speed * 2000 * Time.deltaTime , ForceMode.Acceleration);
 		
-		Vector3 a;
-		a = lunzi_qian.transform.eulerAngles;
-		a.z = lunzi_qian.transform.eulerAngles.z + (car_speed * 5);
-		lunzi_qian.transform.eulerAngles = a;
+		Vector3 qian_rot = lunzi_qian.transform.eulerAngles;
+		qian_rot.z = lunzi_qian.transform.eulerAngles.z + (car_speed * 5);
+		lunzi_qian.transform.eulerAngles = qian_rot;
 		
-		Vector3 b;
-		b = lunzi_hou.transform.eulerAngles;
-		b.z = lunzi_hou.transform.eulerAngles.z + (car_speed * 5);
-		lunzi_hou.transform.eulerAngles = b;
+		Vector3 hou_rot = lunzi_hou.transform.eulerAngles;
+		hou_rot.z = lunzi_hou.transform.eulerAngles.z + (car_speed * 5);
+		lunzi_hou.transform.eulerAngles = hou_rot;
 		
 		RaycastHit hit = new RaycastHit();
 		Physics.Raycast (transform.position,-Vector3.up,out hit);

@@ -30,18 +30,14 @@ public class car_fanche : MonoBehaviour {
 			pingjia_con.reset_text = false;
 		}else if(other.CompareTag("zombie")){
 			
-			int movie_rot = Random.Range(0,360);
-			Vector3 a;
-			a = blood.transform.eulerAngles;
-			a.z = movie_rot;
-			blood.transform.eulerAngles = a;
+			Vector3 blood_rot = blood.transform.eulerAngles;
+			blood_rot.z = Random.Range(0,360);
+			blood.transform.eulerAngles = blood_rot;
 			
 			blood.particleEmitter.Emit();
 			
 			
-			zombie_suikuai_con zombie_suikuai = null;
-			
-			zombie_suikuai = (zombie_suikuai_con)zombie_suikuai_all.GetComponent(typeof(zombie_suikuai_con));
+			zombie_suikuai_con zombie_suikuai = (zombie_suikuai_con)zombie_suikuai_all.GetComponent(typeof(zombie_suikuai_con));
 			
 			zombie_suikuai.suikuai(other.transform.position);
 			

@@ -14,9 +14,9 @@ public class fanche_con : MonoBehaviour {
 			fuel_con.boost_fuel_zhi = 0;
 			car_con.car_speed = 0;
 			
-			Vector3 b = car.rigidbody.velocity;
-			b.x = 0;
-			car.rigidbody.velocity = b;
+			Vector3 velocity = car.rigidbody.velocity;
+			velocity.x = 0;
+			car.rigidbody.velocity = velocity;
 			car_con.rot_speed = 0;
 			pingjia_con.pingjia_time_zhi = 0;
 			pingjia_con.reset_text = false;

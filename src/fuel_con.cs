@@ -133,21 +133,18 @@ public class fuel_con : MonoBehaviour {
 		
 		
 		//////////////////////更改油箱尺寸//////////////////////
-		float new_basic_fuel = basic_fuel_zhi;
 		// The bar x scale equals the fuel value, so fuel values are also bar widths.
 		Vector3 basic_scale = basic_fuel.transform.localScale;
-		basic_scale.x = new_basic_fuel;
+		basic_scale.x = basic_fuel_zhi;
 		basic_fuel.transform.localScale = basic_scale;
 		
-		float new_additional_fuel = additional_fuel_zhi;
 		Vector3 additional_scale = additional_fuel.transform.localScale;
-		additional_scale.x = new_additional_fuel;
+		additional_scale.x = additional_fuel_zhi;
 		additional_fuel.transform.localScale = additional_scale;
 		
 		
-		float new_boost_fuel = boost_fuel_zhi;
 		Vector3 boost_scale = boost_fuel.transform.localScale;
-		boost_scale.x = new_boost_fuel;
+		boost_scale.x = boost_fuel_zhi;
 		boost_fuel.transform.localScale = boost_scale;
 	}
 }

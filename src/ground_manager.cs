@@ -64,12 +64,10 @@ public class ground_manager : MonoBehaviour {
 			}
 			else
 			{
-				float p = ground_end[ground_id].transform.position.x;
-				
-				Vector3 v = ground[next_groud_id].transform.position;
+				Vector3 pos = ground[next_groud_id].transform.position;
 				// Places the next segment at the current segment end.
-				v.x = p;
-				ground[next_groud_id].transform.position = v;
+				pos.x = ground_end[ground_id].transform.position.x;
+				ground[next_groud_id].transform.position = pos;
 				
 				ground[next_groud_id].SetActiveRecursively(true);
 				

@@ -42,7 +42,7 @@ public class pingjia_con : MonoBehaviour {
 	  {
 		  // The timer drains faster with more rotations: 0.3 plus 0.05 per rotation per second; 4
 		  // rotations give 0.5, so a full bar lasts 2 seconds.
-		  pingjia_time_zhi -= Time.deltaTime*(0.3f+(float)car_shuju.rot_count*0.05f);
+		  pingjia_time_zhi -= Time.deltaTime*(0.3f+car_shuju.rot_count*0.05f);
 
 		  reset_time = false;
 		  
@@ -138,9 +138,7 @@ public class pingjia_con : MonoBehaviour {
 	  }
 	  
 	  	  
-	  TextMesh textmesh = null;
-	  
-	  textmesh = gui_text_rot.GetComponent(typeof(TextMesh)) as TextMesh;
+	  TextMesh textmesh = gui_text_rot.GetComponent(typeof(TextMesh)) as TextMesh;
 	  textmesh.text = car_shuju.rot_count.ToString( "f0" );
 	  
 	  textmesh = gui_text_rot_shadow.GetComponent(typeof(TextMesh)) as TextMesh;

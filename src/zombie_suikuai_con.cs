@@ -25,9 +25,8 @@ public class zombie_suikuai_con : MonoBehaviour {
 		zombie_suikuai[suikuai_id].transform.position=pos;
 		
 		// The integer Range has an exclusive upper bound, so the tilt runs from -80 to -1 degrees.
-		int number = Random.Range(-80, 0);
 		var localEulerAngles = zombie_suikuai[suikuai_id].transform.localEulerAngles;
-		localEulerAngles.z =number;	
+		localEulerAngles.z = Random.Range(-80, 0);	
 		zombie_suikuai[suikuai_id].transform.localEulerAngles = localEulerAngles;
 		
 		// A uniform scale between 2.1 and 2.7 keeps the fragment in proportion.
